@@ -1,0 +1,9 @@
+using UnityEngine;
+
+/// <summary>
+/// Has no members; it only marks objects by its presence.
+/// </summary>
+public class RemoverPaWin8 : MonoBehaviour
+{
+	
+}
