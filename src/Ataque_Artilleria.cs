@@ -38,7 +38,7 @@ public class Ataque_Artilleria : Ataque_Distancia
         // The sequence is deploy, then attack, then normal, and moves on only when an animation
         // stops during an attack.
         if (baseCriatura.estado == Estados.ATACANDO &&
-            newStatus == EstadosAnimacion.STOPPED) {
+            newStatus == EstadosAnimacion.STOP) {
             //la animación de desplegarse termina, comienza el ataque
             if (animacion == animDespliegue) {
                 animarAtaque();

@@ -54,7 +54,7 @@ public abstract class Ataque_Base : SpriteAnimationListener {
         bool voltear = false;
 
         if (Defensor != null) {
-            if (baseCriatura.tipo == TiposUnidades.PLAYER && Defensor.transform.position.x < transform.position.x) {
+            if (baseCriatura.tipo == TiposUnidades.UNIDAD_JUGADOR && Defensor.transform.position.x < transform.position.x) {
                 voltear = true;
             }
             if (baseCriatura.tipo == TiposUnidades.ENEMIGO && Defensor.transform.position.x > transform.position.x) {

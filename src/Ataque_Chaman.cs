@@ -51,10 +51,10 @@ public class Ataque_Chaman : Ataque_Distancia {
     public override void onChangeStatus(BaseAnimation animacion, EstadosAnimacion newStatus) {
         // Any other animation stopping ends the attack, whatever the current state.
         if (animacion == animRayo) {
-            if (newStatus == EstadosAnimacion.STOPPED)
+            if (newStatus == EstadosAnimacion.STOP)
                 transform.Find("Rayo").gameObject.active = false;
         } else {
-            if (newStatus == EstadosAnimacion.STOPPED) {
+            if (newStatus == EstadosAnimacion.STOP) {
                 animarNormal();
                 baseCriatura.estado = Estados.NORMAL;
             }

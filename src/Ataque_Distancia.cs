@@ -166,7 +166,7 @@ public class Ataque_Distancia : Ataque_Base
 
     public override void onChangeStatus(BaseAnimation animacion, EstadosAnimacion newStatus)
     {
-        if (newStatus == EstadosAnimacion.TERMINADO && this.baseCriatura.estado == Estados.ATACANDO)
+        if (newStatus == EstadosAnimacion.STOP && this.baseCriatura.estado == Estados.ATACANDO)
         {
             // si no tiene eventos o no ocurren en algun momento, lo hacemos aqui
             if (framesWithEvent.Length == 0)

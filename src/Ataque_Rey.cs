@@ -15,7 +15,7 @@ public class Ataque_REY : Ataque_CuerpoaCuerpo
     /// </summary>
     protected override void Update()
     {
-        if (ia_rey.estado == EstadosRey.ATACANDO)
+        if (ia_rey.estado == EstadosRey.ESTADO_BASE)
         {
             base.Update();
         }
@@ -23,7 +23,7 @@ public class Ataque_REY : Ataque_CuerpoaCuerpo
 
     protected override void comprobarSiAtacar(Base_Criaturas baseContrario)
     {
-        if (ia_rey.estado == EstadosRey.ATACANDO)
+        if (ia_rey.estado == EstadosRey.ESTADO_BASE)
         {
             base.comprobarSiAtacar(baseContrario);
         }

@@ -21,7 +21,7 @@ public class Ataque_Torre : Ataque_Artilleria
 
     public override void onChangeStatus(BaseAnimation animacion, EstadosAnimacion newStatus)
     {
-        if (baseCriatura.estado == Estados.ATACANDO && newStatus == EstadosAnimacion.TERMINADO)
+        if (baseCriatura.estado == Estados.ATACANDO && newStatus == EstadosAnimacion.STOP)
         {
             // Cycle per burst: deploy, attack, retract, then attack again until the counter runs
             // out.

@@ -64,7 +64,7 @@ public class Control_Baldosa : MonoBehaviour {
 				Creacion_Mundo.numOrcosPorFila[Carril]++;
 				Creacion_Mundo.numTotalOrcos++;
 				
-                if (infoUnidad.tipo == TiposUnidades.ORCO)
+                if (infoUnidad.tipo == TiposUnidades.UNIDAD_JUGADOR)
                     unidadJugador.transform.parent = GameObject.Find("Unidades Jugador").transform;
                 else
                     unidadJugador.transform.parent = GameObject.Find("Unidades Trampas").transform;
@@ -131,7 +131,7 @@ public class Control_Baldosa : MonoBehaviour {
                 {
                     Trampas trampa = GUI_Boton_Unidad.botonUnidadCrear.unidadJugador.GetComponent<Trampas>();
 
-                    if (trampa.Tipo == Tipos_Trampas.PUAS)
+                    if (trampa.Tipo == Tipos_Trampas.POSTE)
                     {
                         // Spike traps use child 0 as the preview from lane 3 down and child 1
                         // above it.
@@ -146,7 +146,7 @@ public class Control_Baldosa : MonoBehaviour {
                     }
                 }
 
-                if (GUI_Boton_Unidad.botonUnidadCrear.unidadJugador.GetComponent<Base_Criaturas>().tipo == TiposUnidades.ORCO)
+                if (GUI_Boton_Unidad.botonUnidadCrear.unidadJugador.GetComponent<Base_Criaturas>().tipo == TiposUnidades.UNIDAD_JUGADOR)
                 {
                     // Orcs get up to 100 units of random x offset. z grows more negative by 20 per
                     // lane, so lower lanes draw in front. Traps sit 10 units behind orcs in the
@@ -213,7 +213,7 @@ public class Control_Baldosa : MonoBehaviour {
 	        if (estado == EstadoBaldosa.INACTIVA)
 	        {
 	
-	            if (GUI_Boton_Unidad.botonUnidadCrear.unidadJugador.GetComponent<Base_Criaturas>().tipo == TiposUnidades.ORCO)
+	            if (GUI_Boton_Unidad.botonUnidadCrear.unidadJugador.GetComponent<Base_Criaturas>().tipo == TiposUnidades.UNIDAD_JUGADOR)
 	            {
 	                posColocacionUnidad 
 	                    = new Vector3 (transform.position.x + Random.value*100, 

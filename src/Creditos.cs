@@ -24,7 +24,7 @@ public class Creditos : MonoBehaviour {
 			}
 		    PlayMusica();
 		}
-		ControlSonidos.Inicializar();
+		Sonidos.Inicializar();
 	}
 	
 	void PlayMusica() {

@@ -12,7 +12,7 @@ public class Historia_GUI : MonoBehaviour
 			}
 	    	PlayMusica();
 		}
-		ControlSonidos.Inicializar();
+		Sonidos.Inicializar();
 	}
 	
 	void PlayMusica() {

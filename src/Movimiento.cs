@@ -112,7 +112,7 @@ public class Movimiento : MonoBehaviour {
 
 	public void Mov_Vertical_Arriba(){
 		int[] nFilas;
-		if(baseCriatura.tipo==TiposUnidades.ORCO){
+		if(baseCriatura.tipo==TiposUnidades.UNIDAD_JUGADOR){
 			nFilas = Creacion_Mundo.numOrcosPorFila;
 		}else if(baseCriatura.tipo==TiposUnidades.ENEMIGO){
 			nFilas = Generacion_Soldados.numEnemigosPorFila;
@@ -139,7 +139,7 @@ public class Movimiento : MonoBehaviour {
 	}
 	public void Mov_Vertical_Abajo(){
 		int[] nFilas;
-		if(baseCriatura.tipo==TiposUnidades.ORCO){
+		if(baseCriatura.tipo==TiposUnidades.UNIDAD_JUGADOR){
 			nFilas = Creacion_Mundo.numOrcosPorFila;
 		}else if(baseCriatura.tipo==TiposUnidades.ENEMIGO){
 			nFilas = Generacion_Soldados.numEnemigosPorFila;

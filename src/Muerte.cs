@@ -26,7 +26,7 @@ public class Muerte : SpriteAnimationListener {
 	}
 
 	public override void onChangeStatus(BaseAnimation anim, EstadosAnimacion newStatus){
-		if(newStatus==EstadosAnimacion.ANIMADO_DETENIDO){
+		if(newStatus==EstadosAnimacion.STOP){
 			// The object is removed when the death animation stops.
 			Destroy(gameObject);
 			Destroy(this);

@@ -1,13 +1,5 @@
 using UnityEngine;
 
-/// <summary>
-/// Values are camera culling-mask bits, so each language maps to one layer.
-/// </summary>
-public enum Idiomas {
-	INGLES = 1,
-	CASTELLANO = (1 << 1)
-}
-
 public class ValoresOpciones : MonoBehaviour {
 	public static float volumen = 0.6f;
 

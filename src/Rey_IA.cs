@@ -277,7 +277,7 @@ public class Rey_IA : SpriteAnimationListener {
 	 * @param newStatus estado en el que acaba
 	 **/
 	public override void onChangeStatus(BaseAnimation animacion, EstadosAnimacion newStatus){
-		if(newStatus==EstadosAnimacion.ANIMADO_DETENIDO){
+		if(newStatus==EstadosAnimacion.STOP){
 			if(animacion == animDespliegue){
 				correrAvanzadilla();
 			}else if(animacion == animRisa || animacion == animCubrirse){
@@ -326,9 +326,9 @@ public class Rey_IA : SpriteAnimationListener {
 	protected bool meEstanDisparando(){
 		for (int i=0; i<UnidadesProyectiles.transform.GetChildCount(); i++){
 			Proyectiles p=(Proyectiles)UnidadesProyectiles.transform.GetChild(i).GetComponent("Proyectiles");
-			// Only human projectiles in its own row count. It reports being shot only while the
+			// Only the orcs' projectiles in its own row count. It reports being shot only while the
 			// running animation is active.
-			if(p.tipo==TiposProyectiles.HUMANO && p.Fila == baseCriatura.Fila){
+			if(p.tipo==TiposUnidades.UNIDAD_JUGADOR && p.Fila == baseCriatura.Fila){
 				return animCorriendo.gameObject.active;
 			}
 		}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public static class EscenaCreditos {
+	public static void Registrar() {
+	}
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public static class EscenaFase {
+	public static void Registrar() {
+	}
+}

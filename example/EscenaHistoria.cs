@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public static class EscenaHistoria {
+	public static void Registrar() {
+	}
+}

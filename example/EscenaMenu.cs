@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public static class EscenaMenu {
+	public static void Registrar() {
+	}
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public static class EscenaTutorial {
+	public static void Registrar() {
+	}
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public static class Unidades {
+	public static void Registrar() {
+	}
+}
