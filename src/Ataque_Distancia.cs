@@ -101,13 +101,14 @@ public class Ataque_Distancia : Ataque_Base
             return false;
         }// ya existe y esta al fondo
 
+        // The other side's units are the targets.
         if (this.baseCriatura.tipo == TiposUnidades.ENEMIGO)
         {
-            Cont = Control_Juego.ConjuntoEnemigos;
+            Cont = Control_Juego.ConjuntoUnidJugador;
         }
         else
         {
-            Cont = Control_Juego.ConjuntoUnidJugador;
+            Cont = Control_Juego.ConjuntoEnemigos;
         }
         if (Cont.transform.GetChildCount() <= 0)
         {

@@ -93,8 +93,13 @@ public class Trampas : MonoBehaviour {
 			}
 			break;
 		}
-		if(gameObject.GetComponent<Base_Criaturas>().info.Vida <= 0)
+		if(gameObject.GetComponent<Base_Criaturas>().info.Vida <= 0) {
+			// A worn-out meat trap stops adding meat, as one the player removes does.
+			if(Tipo == Tipos_Trampas.CARNE && enabled)
+				Control_Marcador.numTrampasCarne--;
+			enabled = false;
 			Destroy(gameObject);
+		}
 	}
 	
 	void Cambiar_Flechas(){

@@ -367,19 +367,24 @@ namespace UnityEngine
 
 			Physics.StepCollisions();
 
-			while (pendingDestroy.Count > 0)
-			{
-				Object[] batch = pendingDestroy.ToArray();
-				pendingDestroy.Clear();
-				foreach (Object o in batch)
-					DestroyNow(o);
-			}
+			DestroyPending();
 
 			if (pendingLevel != null)
 			{
 				string level = pendingLevel;
 				pendingLevel = null;
 				LoadLevel(level);
+			}
+		}
+
+		static void DestroyPending()
+		{
+			while (pendingDestroy.Count > 0)
+			{
+				Object[] batch = pendingDestroy.ToArray();
+				pendingDestroy.Clear();
+				foreach (Object o in batch)
+					DestroyNow(o);
 			}
 		}
 
@@ -423,6 +428,8 @@ namespace UnityEngine
 						RefreshComponent(c);
 				}
 			}
+			// what the new scene's Awakes destroyed is gone before their first frame
+			DestroyPending();
 		}
 
 		// for tests: back to a fresh engine (the game's own statics are not touched)

@@ -430,6 +430,8 @@ namespace UnityEngine
 		public static void Quit()
 		{
 			EngineHost.QuitRequested = true;
+			// the engine writes the preferences when the application quits
+			PlayerPrefs.Save();
 			Debug.Log("Application.Quit");
 		}
 	}

@@ -18,7 +18,14 @@ public static class Juego {
 			foreach(FieldInfo campo in tipo.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic)) {
 				if(!campo.IsLiteral && !campo.IsInitOnly) campo.SetValue(null, null);
 			}
-			if(tipo.TypeInitializer != null) tipo.TypeInitializer.Invoke(null, null);
+			if(tipo.TypeInitializer != null && !tipo.ContainsGenericParameters) {
+				// ConstructorInfo.Invoke does not run a type initializer again on .NET 10; a call in IL does.
+				System.Reflection.Emit.DynamicMethod llamada = new System.Reflection.Emit.DynamicMethod("cctor", null, System.Type.EmptyTypes, tipo.Module, true);
+				System.Reflection.Emit.ILGenerator il = llamada.GetILGenerator();
+				il.Emit(System.Reflection.Emit.OpCodes.Call, tipo.TypeInitializer);
+				il.Emit(System.Reflection.Emit.OpCodes.Ret);
+				llamada.Invoke(null, null);
+			}
 		}
 		EngineHost.PrefsFile = Path.Combine(Path.GetTempPath(), "orcos-tests-prefs.txt");
 		if(borrarPreferencias) File.Delete(EngineHost.PrefsFile);
