@@ -25,7 +25,7 @@ public static class Unidades {
 	/// A published colour never changes; new kinds are added before the kings, which stay last
 	/// (a grey pixel with no kind in row 0 picks any entry but the last). A king pixel while the
 	/// king lives calls him back to its lane: he runs back towards it and gives the attack order
-	/// when he reaches his rear, x 3900 (so a call in the next column already finds him past it).
+	/// when he reaches his rear, x 3900.
 	/// </summary>
 	public static readonly string[] Enemigos = { "Soldado", "Lancero", "Catapulta", "Explorador", "Muro",
 		"Mago", "Trompetero", "Rey Valiente", "Rey" };

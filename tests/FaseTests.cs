@@ -72,20 +72,19 @@ public class FaseTests {
 
 	[Fact]
 	public void EachColumnSpawnsItsPixelsAndTheKingComesOnceThenTheWavesEnd() {
-		Fase("Fase_2_4");	// column 0: soldier, lancer by black grey, king; column 1: king again on lane 5
+		Fase("Fase_2_4");	// column 0: soldier, lancer by black grey, king; column 5: king again on lane 1
 		string salida = Juego.Comando("wait 3");
 		Assert.Contains("enemies 3", salida);
-		Assert.DoesNotContain("orden de ataque", salida);
 		string mirada = Juego.Comando("look");
 		Assert.Matches(@"at \(\S+, 1680\.0, \S+\) .*texture Soldado normal", mirada);
 		Assert.Matches(@"at \(\S+, 900\.0, \S+\) .*texture Lancero normal", mirada);
 		Assert.Matches(@"at \(\S+, -660\.0, \S+\) .*texture Rey normal", mirada);
-		salida = Juego.Comando("wait 5");	// sent back while still behind its post, it gives the attack order
-		Assert.Contains("sound: orden de ataque", salida);
-		Assert.Contains("enemies 3", salida);
-		Juego.Comando("wait 30");
+		Juego.Comando("wait 26");	// the living king is sent back, not a second one
+		Assert.Single(EngineHost.SceneObjects().FindAll(o => o.name == "Enemigo Rey"));
+		Assert.Equal(EstadosRey.HACIA_RETAGUARDIA, GameObject.Find("Enemigo Rey").GetComponent<Rey_IA>().estado);
+		Juego.Comando("wait 14");
 		Assert.False(Generacion_Soldados.siFaseFinalizada);
-		Juego.Comando("wait 10");
+		Juego.Comando("wait 6");
 		Assert.True(Generacion_Soldados.siFaseFinalizada);
 	}
 

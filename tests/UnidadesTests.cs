@@ -354,8 +354,8 @@ public class UnidadesTests {
 
 	[Fact]
 	public void TheKingCalledAgainRunsBackGivesTheOrderAtHisRearAndCharges() {
-		Fase("Fase_2_4");	// the king on lane 3, called again on lane 5 in the next column
-		Hasta(() => Una("Enemigo Rey") != null && Una("Enemigo Rey").GetComponent<Rey_IA>().estado == EstadosRey.HACIA_RETAGUARDIA, 20);
+		Fase("Fase_2_4");	// the king on lane 3, called again on lane 1 five columns later
+		Hasta(() => Una("Enemigo Rey") != null && Una("Enemigo Rey").GetComponent<Rey_IA>().estado == EstadosRey.HACIA_RETAGUARDIA, 40);
 		Base_Criaturas rey = Una("Enemigo Rey");
 		Assert.Equal("Rey corriendo", Dibujo(rey));
 		Assert.Equal(-150 * 2.7f, rey.info.velocidad, 1);
@@ -363,6 +363,7 @@ public class UnidadesTests {
 		string impreso = Hasta(() => Dibujo(rey) == "Rey con el estandarte", 10);
 		Assert.Contains("sound: orden de ataque", impreso);
 		Assert.True(rey.transform.position.x > 3900);
+		Assert.Equal(1, rey.Fila);
 		Hasta(() => Dibujo(rey) == "Rey corriendo", 3);
 		Assert.Equal(150 * 2.7f, rey.info.velocidad, 1);
 		Assert.Equal(Unidades.CapaEnemigos, rey.gameObject.layer);
@@ -386,7 +387,7 @@ public class UnidadesTests {
 	public void TheKingChargesTheOrcsAheadAndLaughsAtHisThirdKill() {
 		Fase("Fase_2_4");
 		// once the layout has called him back and he charges again, an orc ahead of him whenever he has none
-		Hasta(() => Una("Enemigo Rey") != null && Una("Enemigo Rey").GetComponent<Rey_IA>().estado == EstadosRey.HACIA_RETAGUARDIA, 20);
+		Hasta(() => Una("Enemigo Rey") != null && Una("Enemigo Rey").GetComponent<Rey_IA>().estado == EstadosRey.HACIA_RETAGUARDIA, 40);
 		Base_Criaturas rey = Una("Enemigo Rey");
 		Hasta(() => rey.info.velocidad > 0, 20);
 		List<Base_Criaturas> muertos = new List<Base_Criaturas>();
