@@ -2,6 +2,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace UnityEngine
 {
@@ -9,9 +10,7 @@ namespace UnityEngine
 	{
 		Default = 0,
 		Once = 1,
-		Loop = 2,
-		PingPong = 4,
-		ClampForever = 8
+		Loop = 2
 	}
 
 	public class AnimationEvent
@@ -26,8 +25,6 @@ namespace UnityEngine
 	{
 		internal List<AnimationEvent> events = new List<AnimationEvent>();
 		float clipLength;
-
-		public WrapMode wrapMode = WrapMode.Once;
 
 		// host hook: called with (object, state time) each frame the clip plays, as a curve would move things
 		public Action<GameObject, float> sample;
@@ -110,7 +107,6 @@ namespace UnityEngine
 				states.Add(s);
 			}
 			s.stateClip = clip;
-			s.wrapMode = clip.wrapMode;
 		}
 
 		public AnimationState this[string name]
@@ -241,17 +237,10 @@ namespace UnityEngine
 					to = to % len;
 					Collect(s.clip, 0, to, true, due);
 				}
-				else if (mode == WrapMode.PingPong && len > 0)
-				{
-					to = Math.Max(0, 2 * len - to);
-					s.speed = -s.speed;
-					Collect(s.clip, len, to, false, due);
-				}
 				else
 				{
 					to = len;
-					if (mode != WrapMode.ClampForever)
-						s.enabled = false;
+					s.enabled = false;
 				}
 			}
 			else if (to < from && to <= 0)
@@ -262,17 +251,10 @@ namespace UnityEngine
 					to = len + to % len;
 					Collect(s.clip, len, to, true, due);
 				}
-				else if (mode == WrapMode.PingPong && len > 0)
-				{
-					to = Math.Min(len, -to);
-					s.speed = -s.speed;
-					Collect(s.clip, 0, to, false, due);
-				}
 				else
 				{
 					to = 0;
-					if (mode != WrapMode.ClampForever)
-						s.enabled = false;
+					s.enabled = false;
 				}
 			}
 			else
@@ -300,19 +282,8 @@ namespace UnityEngine
 				if (inside)
 					found.Add(e);
 			}
-			// stable insertion sort along the direction of play
-			for (int i = 1; i < found.Count; i++)
-			{
-				AnimationEvent e = found[i];
-				int j = i - 1;
-				while (j >= 0 && (to >= from ? found[j].time > e.time : found[j].time < e.time))
-				{
-					found[j + 1] = found[j];
-					j--;
-				}
-				found[j + 1] = e;
-			}
-			due.AddRange(found);
+			// in the order crossed; OrderBy keeps the clip's order for equal times
+			due.AddRange(to >= from ? found.OrderBy(e => e.time) : found.OrderByDescending(e => e.time));
 		}
 	}
 }

@@ -36,11 +36,6 @@ namespace UnityEngine
 			owner.SendMessage(methodName);
 		}
 
-		public void SendMessage(string methodName, object value)
-		{
-			owner.SendMessage(methodName, value);
-		}
-
 		public void SendMessage(string methodName, object value, SendMessageOptions options)
 		{
 			owner.SendMessage(methodName, value, options);

@@ -289,15 +289,18 @@ namespace UnityEngine
 			}
 		}
 
-		static List<MonoBehaviour> Behaviours()
+		// the components of that type on the live scene objects
+		internal static List<T> Live<T>() where T : Component
 		{
-			List<MonoBehaviour> list = new List<MonoBehaviour>();
+			List<T> list = new List<T>();
 			foreach (GameObject go in scene)
 			{
+				if (!go.IsLive)
+					continue;
 				foreach (Component c in go.components)
 				{
-					if (c is MonoBehaviour)
-						list.Add((MonoBehaviour)c);
+					if (c is T)
+						list.Add((T)c);
 				}
 			}
 			return list;
@@ -324,7 +327,6 @@ namespace UnityEngine
 
 		public static void Frame()
 		{
-			Time.frames++;
 			Time.delta = FrameTime * Time.timeScale;
 			Time.scaledTime += Time.delta;
 			Time.realTime += FrameTime;
@@ -338,7 +340,7 @@ namespace UnityEngine
 
 			MouseMessages();
 
-			foreach (MonoBehaviour mb in Behaviours())
+			foreach (MonoBehaviour mb in Live<MonoBehaviour>())
 			{
 				if (mb.isEnabled && !mb.started && !mb.destroyed)
 				{
@@ -347,7 +349,7 @@ namespace UnityEngine
 				}
 			}
 
-			foreach (MonoBehaviour mb in Behaviours())
+			foreach (MonoBehaviour mb in Live<MonoBehaviour>())
 			{
 				if (mb.isEnabled && mb.started && !mb.destroyed)
 					Messages.Call(mb, "Update", null, false);
@@ -355,14 +357,10 @@ namespace UnityEngine
 
 			RunInvokes();
 
-			foreach (GameObject go in scene.ToArray())
+			foreach (Animation a in Live<Animation>())
 			{
-				foreach (Component c in go.components.ToArray())
-				{
-					Animation a = c as Animation;
-					if (a != null && a.isEnabled && !a.destroyed)
-						a.Step(Time.deltaTime);
-				}
+				if (a.isEnabled && !a.destroyed)
+					a.Step(Time.deltaTime);
 			}
 
 			Physics.StepCollisions();
@@ -459,7 +457,6 @@ namespace UnityEngine
 			Input.buttonDown = false;
 			Input.buttonUp = false;
 			Input.keysDown = new HashSet<KeyCode>();
-			Time.frames = 0;
 			Time.delta = 0;
 			Time.scaledTime = 0;
 			Time.realTime = 0;

@@ -36,11 +36,6 @@ namespace UnityEngine
 			get { return this; }
 		}
 
-		public bool activeSelf
-		{
-			get { return activeSelfFlag; }
-		}
-
 		internal bool ActiveInHierarchy
 		{
 			get
@@ -125,11 +120,6 @@ namespace UnityEngine
 		public void SendMessage(string methodName)
 		{
 			Messages.Send(this, methodName, null, false, SendMessageOptions.RequireReceiver);
-		}
-
-		public void SendMessage(string methodName, object value)
-		{
-			Messages.Send(this, methodName, value, true, SendMessageOptions.RequireReceiver);
 		}
 
 		public void SendMessage(string methodName, object value, SendMessageOptions options)

@@ -7,7 +7,6 @@ namespace UnityEngine
 	public struct RaycastHit
 	{
 		public Collider collider;
-		public Vector3 point;
 		public float distance;
 	}
 
@@ -117,18 +116,7 @@ namespace UnityEngine
 
 		static List<Collider> LiveColliders()
 		{
-			List<Collider> list = new List<Collider>();
-			foreach (GameObject go in EngineHost.scene)
-			{
-				if (!go.IsLive)
-					continue;
-				foreach (Component c in go.components)
-				{
-					if (c is Collider && ((Collider)c).enabled)
-						list.Add((Collider)c);
-				}
-			}
-			return list;
+			return EngineHost.Live<Collider>().FindAll(delegate (Collider c) { return c.enabled; });
 		}
 
 		public static bool Raycast(Ray ray, out RaycastHit hitInfo)
@@ -147,7 +135,6 @@ namespace UnityEngine
 					hit = true;
 					hitInfo.collider = c;
 					hitInfo.distance = distance;
-					hitInfo.point = ray.origin + ray.direction * distance;
 				}
 			}
 			return hit;
@@ -280,15 +267,7 @@ namespace UnityEngine
 		{
 			get
 			{
-				foreach (GameObject go in EngineHost.scene)
-				{
-					if (go.tag != "MainCamera" || !go.IsLive)
-						continue;
-					Camera c = go.GetComponent<Camera>();
-					if (c != null && c.enabled)
-						return c;
-				}
-				return null;
+				return EngineHost.Live<Camera>().Find(delegate (Camera c) { return c.enabled && c.gameObject.tag == "MainCamera"; });
 			}
 		}
 
@@ -296,18 +275,7 @@ namespace UnityEngine
 		{
 			get
 			{
-				List<Camera> list = new List<Camera>();
-				foreach (GameObject go in EngineHost.scene)
-				{
-					if (!go.IsLive)
-						continue;
-					foreach (Component c in go.components)
-					{
-						if (c is Camera && ((Camera)c).enabled)
-							list.Add((Camera)c);
-					}
-				}
-				return list.ToArray();
+				return EngineHost.Live<Camera>().FindAll(delegate (Camera c) { return c.enabled; }).ToArray();
 			}
 		}
 

@@ -299,12 +299,6 @@ namespace UnityEngine
 			playing = false;
 		}
 
-		public void PlayOneShot(AudioClip clip)
-		{
-			if (clip != null)
-				Debug.Log("sound: play " + clip.name + " on " + gameObject.name);
-		}
-
 		public static void PlayClipAtPoint(AudioClip clip, Vector3 position, float volume)
 		{
 			if (clip != null)
@@ -360,11 +354,6 @@ namespace UnityEngine
 		public static void SetInt(string key, int value)
 		{
 			Values[key] = value;
-		}
-
-		public static bool HasKey(string key)
-		{
-			return Values.ContainsKey(key);
 		}
 
 		public static void DeleteAll()

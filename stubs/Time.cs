@@ -6,7 +6,6 @@ namespace UnityEngine
 		internal static float delta;
 		internal static double scaledTime;
 		internal static double realTime;
-		internal static int frames;
 		static float scale = 1f;
 
 		public static float deltaTime
@@ -28,11 +27,6 @@ namespace UnityEngine
 		public static float realtimeSinceStartup
 		{
 			get { return (float)realTime; }
-		}
-
-		public static int frameCount
-		{
-			get { return frames; }
 		}
 	}
 }

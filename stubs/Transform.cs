@@ -113,29 +113,20 @@ namespace UnityEngine
 		public Transform parent
 		{
 			get { return parentTransform; }
-			set { SetParent(value, true); }
-		}
-
-		public void SetParent(Transform parent)
-		{
-			SetParent(parent, true);
-		}
-
-		public void SetParent(Transform parent, bool worldPositionStays)
-		{
-			if ((object)parent == (object)parentTransform)
-				return;
-			Vector3 worldPosition = position;
-			Quaternion worldRotation = rotation;
-			Vector3 worldScale = lossyScale;
-			Attach(parent);
-			if (worldPositionStays)
+			set
 			{
+				// keeps the world position, rotation and scale, as the engine does
+				if ((object)value == (object)parentTransform)
+					return;
+				Vector3 worldPosition = position;
+				Quaternion worldRotation = rotation;
+				Vector3 worldScale = lossyScale;
+				Attach(value);
 				position = worldPosition;
 				rotation = worldRotation;
-				localScl = parent == null ? worldScale : Div(worldScale, parent.lossyScale);
+				localScl = value == null ? worldScale : Div(worldScale, value.lossyScale);
+				EngineHost.Refresh(gameObject);
 			}
-			EngineHost.Refresh(gameObject);
 		}
 
 		// changes the parent only, keeping the local values
