@@ -443,7 +443,6 @@ namespace UnityEngine
 			scene.Clear();
 			scenes.Clear();
 			resources.Clear();
-			Resources.loaded.Clear();
 			pendingDestroy.Clear();
 			pendingLevel = null;
 			invocations.Clear();

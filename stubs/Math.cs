@@ -36,8 +36,6 @@ namespace UnityEngine
 
 		public static Vector3 zero { get { return new Vector3(0, 0, 0); } }
 		public static Vector3 one { get { return new Vector3(1, 1, 1); } }
-		public static Vector3 up { get { return new Vector3(0, 1, 0); } }
-		public static Vector3 right { get { return new Vector3(1, 0, 0); } }
 		public static Vector3 forward { get { return new Vector3(0, 0, 1); } }
 
 		public float sqrMagnitude { get { return x * x + y * y + z * z; } }
@@ -124,41 +122,6 @@ namespace UnityEngine
 			return new Quaternion(-q.x, -q.y, -q.z, q.w);
 		}
 
-		public Vector3 eulerAngles
-		{
-			get
-			{
-				Vector3 ax = this * new Vector3(1, 0, 0);
-				Vector3 ay = this * new Vector3(0, 1, 0);
-				Vector3 az = this * new Vector3(0, 0, 1);
-				// matrix entries m[row][column]; columns are the rotated axes
-				float m12 = az.y, m02 = az.x, m22 = az.z, m10 = ax.y, m11 = ay.y, m00 = ax.x, m20 = ax.z;
-				double ex, ey, ez;
-				if (Math.Abs(m12) > 0.99999f)
-				{
-					ex = m12 < 0 ? Math.PI / 2 : -Math.PI / 2;
-					ey = Math.Atan2(-m20, m00);
-					ez = 0;
-				}
-				else
-				{
-					ex = Math.Asin(-m12);
-					ey = Math.Atan2(m02, m22);
-					ez = Math.Atan2(m10, m11);
-				}
-				return new Vector3(Degrees(ex), Degrees(ey), Degrees(ez));
-			}
-		}
-
-		static float Degrees(double radians)
-		{
-			double d = radians * 180.0 / Math.PI;
-			d = d % 360.0;
-			if (d < 0)
-				d += 360.0;
-			return (float)d;
-		}
-
 		public static Quaternion operator *(Quaternion a, Quaternion b)
 		{
 			return new Quaternion(
@@ -178,11 +141,6 @@ namespace UnityEngine
 				v.x + q.w * tx + (q.y * tz - q.z * ty),
 				v.y + q.w * ty + (q.z * tx - q.x * tz),
 				v.z + q.w * tz + (q.x * ty - q.y * tx));
-		}
-
-		public override string ToString()
-		{
-			return string.Format(CultureInfo.InvariantCulture, "({0:F1}, {1:F1}, {2:F1}, {3:F1})", x, y, z, w);
 		}
 	}
 
@@ -239,14 +197,9 @@ namespace UnityEngine
 			this.height = height;
 		}
 
-		public bool Contains(Vector2 point)
-		{
-			return point.x >= x && point.x < x + width && point.y >= y && point.y < y + height;
-		}
-
 		public bool Contains(Vector3 point)
 		{
-			return Contains(new Vector2(point.x, point.y));
+			return point.x >= x && point.x < x + width && point.y >= y && point.y < y + height;
 		}
 	}
 

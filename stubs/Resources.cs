@@ -48,15 +48,11 @@ namespace UnityEngine
 
 	public static class Resources
 	{
-		internal static Dictionary<string, Object> loaded = new Dictionary<string, Object>();
-
 		// a registered asset, else <ResourcesFolder>/<path>.png as a Texture2D, else null
 		public static Object Load(string path)
 		{
 			Object asset;
 			if (EngineHost.resources.TryGetValue(path, out asset))
-				return asset;
-			if (loaded.TryGetValue(path, out asset))
 				return asset;
 			string folder = EngineHost.ResourcesFolder;
 			if (folder == null)
@@ -78,7 +74,6 @@ namespace UnityEngine
 			}
 			int slash = path.LastIndexOf('/');
 			texture.name = slash < 0 ? path : path.Substring(slash + 1);
-			loaded[path] = texture;
 			return texture;
 		}
 	}
@@ -174,7 +169,7 @@ namespace UnityEngine
 			textures[propertyName] = texture;
 		}
 
-		public Texture GetTexture(string propertyName)
+		Texture GetTexture(string propertyName)
 		{
 			Texture t;
 			textures.TryGetValue(propertyName, out t);
@@ -212,12 +207,7 @@ namespace UnityEngine
 				}
 				return Instance(0);
 			}
-			set
-			{
-				if (shared.Length == 0)
-					shared = new Material[1];
-				shared[0] = value;
-			}
+			set { sharedMaterial = value; }
 		}
 
 		public Material sharedMaterial
@@ -239,7 +229,6 @@ namespace UnityEngine
 					Instance(i);
 				return (Material[])shared.Clone();
 			}
-			set { shared = (Material[])value.Clone(); }
 		}
 
 		public Material[] sharedMaterials
@@ -342,13 +331,9 @@ namespace UnityEngine
 
 		public static int GetInt(string key)
 		{
-			return GetInt(key, 0);
-		}
-
-		public static int GetInt(string key, int defaultValue)
-		{
 			int v;
-			return Values.TryGetValue(key, out v) ? v : defaultValue;
+			Values.TryGetValue(key, out v);
+			return v;
 		}
 
 		public static void SetInt(string key, int value)

@@ -55,7 +55,6 @@ namespace UnityEngine
 
 		public Vector3 localEulerAngles
 		{
-			get { return localRot.eulerAngles; }
 			set { localRot = Quaternion.Euler(value); }
 		}
 
@@ -77,7 +76,6 @@ namespace UnityEngine
 
 		public Vector3 eulerAngles
 		{
-			get { return rotation.eulerAngles; }
 			set { rotation = Quaternion.Euler(value); }
 		}
 
