@@ -26,9 +26,14 @@ public static class Crear {
 	public static Material Material(string textura) {
 		Material material = new Material();
 		material.name = textura;
-		material.mainTexture = new Texture2D(1, 1);
-		material.mainTexture.name = textura;
+		material.mainTexture = Textura(textura);
 		return material;
+	}
+
+	public static Texture2D Textura(string nombre) {
+		Texture2D textura = new Texture2D(1, 1);
+		textura.name = nombre;
+		return textura;
 	}
 
 	public static BoxCollider Caja(GameObject objeto, float ancho, float alto) {

@@ -36,12 +36,9 @@ public static class EscenaFase {
 			EngineHost.RegisterResource("audio/musica/" + cancion, Crear.Sonido(cancion.ToString()));
 		}
 		foreach(string dibujo in new string[] { "normal", "atacando", "muriendo" }) {
-			Texture2D textura = new Texture2D(1, 1);
-			textura.name = "Lancero " + dibujo;
-			EngineHost.RegisterResource(ORQUITO_LANZA + textura.name, textura);
+			EngineHost.RegisterResource(ORQUITO_LANZA + "Lancero " + dibujo, Crear.Textura("Lancero " + dibujo));
 		}
 		EngineHost.RegisterResource("audio/sfx/GUI/boton_gui_fase", Crear.Sonido("boton_gui_fase"));
-		EngineHost.RegisterResource("audio/sfx/GUI/sfxpulsarboton", Crear.Sonido("sfxpulsarboton"));
 		RegistrarTantos();
 		RegistrarResultado();
 		EngineHost.EndAssets();

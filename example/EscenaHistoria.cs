@@ -22,7 +22,6 @@ public static class EscenaHistoria {
 	};
 
 	public static void Registrar() {
-		EngineHost.RegisterResource("audio/musica/OMS_2", Crear.Sonido("OMS_2"));
 		int campaigns = ((GameObject)Resources.Load("Datos/Valores_Iniciales")).GetComponent<Control_Fases>().Campaigns.Length;
 		EngineHost.RegisterScene("Fase_1_1", delegate { Construir(apertura, "fundidos", "CargarPrimeraFase"); });
 		EngineHost.RegisterScene("Fase_" + (campaigns + 1) + "_1", delegate { Construir(cierre, "fundidos_fin", "CargarCreditos"); });

@@ -16,9 +16,7 @@ public static class EscenaMenu {
 		EngineHost.RegisterResource("audio/sfx/GUI/sfxpulsarboton", Crear.Sonido("sfxpulsarboton"));
 		EngineHost.RegisterResource("GUI/Menu principal/Texturas/Campaigns/Materials/campaign", Crear.Material("campaign"));
 		for(int c = 1; c <= Datos.Atrezos.Length; c++) {
-			Texture2D textura = new Texture2D(1, 1);
-			textura.name = "campaign_" + c;
-			EngineHost.RegisterResource("GUI/Menu principal/Texturas/Campaigns/campaign_" + c, textura);
+			EngineHost.RegisterResource("GUI/Menu principal/Texturas/Campaigns/campaign_" + c, Crear.Textura("campaign_" + c));
 		}
 	}
 

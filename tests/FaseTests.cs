@@ -7,12 +7,6 @@ using Xunit;
 /// menu's tests' business). Layouts: Resources/Escenarios; 1-2 sends three soldiers down lane 2.
 /// </summary>
 public class FaseTests {
-	static string Fase(string nombre) {
-		Juego.Nuevo();
-		EngineHost.LoadLevel(nombre);
-		return Juego.Comando("wait 4");
-	}
-
 	// Waits until the status line shows the text, at most the given seconds.
 	static string Esperar(string texto, float segundos) {
 		string estado = Juego.Comando("wait 0.5");
@@ -54,7 +48,7 @@ public class FaseTests {
 
 	[Fact]
 	public void SetUpBringsWeatherLightSceneryCameraLabelAndFrameRate() {
-		Fase("Fase_1_6");	// sixth of the list: light rain, props on lanes 1 and 6
+		Juego.Fase("Fase_1_6", "4");	// sixth of the list: light rain, props on lanes 1 and 6
 		string mirada = Juego.Comando("look");
 		Assert.Contains("Meteorologia_lluvia_suave(Clone) at", mirada);
 		Assert.Equal(new Color(0.22352941f, 0.34509805f, 0.39607844f, 1), RenderSettings.ambientLight);
@@ -72,7 +66,7 @@ public class FaseTests {
 
 	[Fact]
 	public void EachColumnSpawnsItsPixelsAndTheKingComesOnceThenTheWavesEnd() {
-		Fase("Fase_2_4");	// column 0: soldier, lancer by black grey, king; column 5: king again on lane 1
+		Juego.Fase("Fase_2_4", "4");	// column 0: soldier, lancer by black grey, king; column 5: king again on lane 1
 		string salida = Juego.Comando("wait 3");
 		Assert.Contains("enemies 3", salida);
 		string mirada = Juego.Comando("look");
@@ -90,7 +84,7 @@ public class FaseTests {
 
 	[Fact]
 	public void UnitButtonsShowTheirCostAndLookActiveOnlyWhileMeatCoversIt() {
-		Fase("Fase_1_2");
+		Juego.Fase("Fase_1_2", "4");
 		string mirada = Juego.Comando("look");
 		Assert.Contains("Carne_Necesaria_D at (-3430.0, -3110.0, -801.0) colour RGBA(1.000, 1.000, 1.000, 1.000) offset (0.5, 0.7)", mirada);
 		Assert.Contains("Carne_Necesaria_U at (-3330.0, -3110.0, -801.0) colour RGBA(1.000, 1.000, 1.000, 1.000) offset (0.0, 0.7)", mirada);
@@ -110,7 +104,7 @@ public class FaseTests {
 
 	[Fact]
 	public void ChosenUnitPreviewsBlueOrOrangeAndAClickPlacesItAndPays() {
-		Fase("Fase_1_2");
+		Juego.Fase("Fase_1_2", "4");
 		Juego.Comando("click Boton Guerrero");
 		Juego.Comando("hover Baldosa7,2");
 		Assert.Matches(@"UnidadNormal\(Clone\) at \(\S+, 120\.0, -145\.0\) colour RGBA\(0\.200, 0\.500, 1\.000, 0\.550\)", Juego.Comando("look"));
@@ -128,7 +122,7 @@ public class FaseTests {
 
 	[Fact]
 	public void DeleteButtonRefundsTwoThirdsOfTheCostAndLooksInactiveWithoutOrcs() {
-		Fase("Fase_1_2");
+		Juego.Fase("Fase_1_2", "4");
 		Assert.Contains("Inactivo at (2800.0, 2350.0, -800.0)", Juego.Comando("look"));
 		Juego.Comando("click Boton Guerrero");
 		Juego.Comando("click Baldosa7,2");
@@ -144,7 +138,7 @@ public class FaseTests {
 
 	[Fact]
 	public void KilledEnemyGivesItsMeatPlusTenPercentAMeatTrapAndDies() {
-		Fase("Fase_1_2");
+		Juego.Fase("Fase_1_2", "4");
 		Juego.Comando("click Boton Carne");
 		Juego.Comando("click Baldosa0,0");
 		Juego.Comando("click Boton Guerrero");
@@ -159,7 +153,7 @@ public class FaseTests {
 
 	[Fact]
 	public void EnemiesCrossingCostSkullsAndTheLastOneLosesThenExitOpensTheMenu() {
-		Fase("Fase_1_3");	// six soldiers in column 0
+		Juego.Fase("Fase_1_3", "4");	// six soldiers in column 0
 		Esperar("lives 4", 60);
 		Juego.Comando("wait 0.5");
 		Assert.Contains("Calaveras at (3900.0, 2350.0, -800.0) colour RGBA(1.000, 1.000, 1.000, 1.000) offset (0.6, 0.0)", Juego.Comando("look"));
@@ -175,7 +169,7 @@ public class FaseTests {
 
 	[Fact]
 	public void WinningSavesTheScoreUnlocksTheNextPhaseAndNextOpensIt() {
-		Fase("Fase_1_2");
+		Juego.Fase("Fase_1_2", "4");
 		Juego.Comando("click Boton Guerrero");
 		Juego.Comando("click Baldosa7,2");
 		Juego.Comando("click Baldosa6,2");
@@ -191,7 +185,7 @@ public class FaseTests {
 
 	[Fact]
 	public void PauseFreezesTimeAndShowsTheMenuContinueResumesRestartReloads() {
-		Fase("Fase_1_2");
+		Juego.Fase("Fase_1_2", "4");
 		Juego.Comando("click Boton Guerrero");
 		Juego.Comando("click Baldosa7,2");
 		Assert.Contains("state PAUSADO", Juego.Comando("key Escape"));
@@ -212,7 +206,7 @@ public class FaseTests {
 
 	[Fact]
 	public void AClickOnAnEnemyOverATileReachesTheTile() {
-		Fase("Fase_1_2");
+		Juego.Fase("Fase_1_2", "4");
 		Juego.Comando("click Boton Guerrero");
 		Juego.Comando("wait 13");
 		Assert.InRange(GameObject.Find("Enemigo Soldado").transform.position.x, 0, 2400);

@@ -37,6 +37,15 @@ public static class Juego {
 	}
 
 	/// <summary>
+	/// Loads a phase straight by its scene name after the start, and lets its loading banner pass.
+	/// </summary>
+	public static string Fase(string nombre, string espera) {
+		Nuevo();
+		EngineHost.LoadLevel(nombre);
+		return Comando("wait " + espera);
+	}
+
+	/// <summary>
 	/// A typed command of the start; returns what it printed and the status line.
 	/// </summary>
 	public static string Comando(string linea) {

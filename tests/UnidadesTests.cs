@@ -7,12 +7,6 @@ using Xunit;
 /// tile), enemies from the phase's layout PNG.
 /// </summary>
 public class UnidadesTests {
-	static void Fase(string nivel) {
-		Juego.Nuevo();
-		EngineHost.LoadLevel(nivel);
-		Juego.Comando("wait 3.3");	// the loading banner
-	}
-
 	static string Poner(string unidad, string baldosa) {
 		return Juego.Comando("click Boton " + unidad) + Juego.Comando("click " + baldosa);
 	}
@@ -52,7 +46,7 @@ public class UnidadesTests {
 
 	[Fact]
 	public void MeleeBlowsLandOnEventFramesAndTheBeatenUnitDiesAndGoes() {
-		Fase("Fase_1_2");
+		Juego.Fase("Fase_1_2", "3.3");
 		Poner("Guerrero", "Baldosa5,2");
 		Base_Criaturas orco = Una("Guerrero");
 		Hasta(() => orco.estado == Estados.ATACANDO, 30);
@@ -94,7 +88,7 @@ public class UnidadesTests {
 
 	[Fact]
 	public void AnArcherShootsAnEnemyInItsLaneWithArrowsThatArcAndHurtOnlyEnemies() {
-		Fase("Fase_1_2");
+		Juego.Fase("Fase_1_2", "3.3");
 		Poner("ArqueroOrco", "Baldosa4,2");
 		Poner("Guerrero", "Baldosa6,2");
 		Base_Criaturas orco = Una("Guerrero");
@@ -117,7 +111,7 @@ public class UnidadesTests {
 
 	[Fact]
 	public void ATowerFiresItsBurstOfThreeAndThenRests() {
-		Fase("Fase_1_2");
+		Juego.Fase("Fase_1_2", "3.3");
 		Poner("Torre", "Baldosa5,2");
 		Base_Criaturas torre = Una("Torre");
 		Hasta(() => torre.estado == Estados.ATACANDO, 30);
@@ -130,7 +124,7 @@ public class UnidadesTests {
 
 	[Fact]
 	public void ACatapultDeploysBeforeEachShot() {
-		Fase("Fase_1_6");
+		Juego.Fase("Fase_1_6", "3.3");
 		Poner("Guerrero", "Baldosa2,2");
 		Hasta(() => Una("Enemigo Catapulta") != null, 10);
 		List<string> dibujos = Dibujos(Una("Enemigo Catapulta"), 20);
@@ -146,7 +140,7 @@ public class UnidadesTests {
 
 	[Fact]
 	public void AShamansBoltShowsSoundsAndHurtsEveryEnemyAheadInItsLane() {
-		Fase("Fase_1_2");
+		Juego.Fase("Fase_1_2", "3.3");
 		Poner("Chaman", "Baldosa5,2");
 		GameObject rayo = Una("Chaman").transform.Find("Rayo").gameObject;
 		string impreso = Hasta(() => Todas("Enemigo Soldado").Count == 2 && rayo.active, 40);
@@ -161,7 +155,7 @@ public class UnidadesTests {
 
 	[Fact]
 	public void ALancerWalksAndDiesWithTheFirstEnemyItTouches() {
-		Fase("Fase_1_2");
+		Juego.Fase("Fase_1_2", "3.3");
 		Poner("Lancero", "Baldosa0,2");
 		Base_Criaturas lancero = Una("Lancero");
 		float x = lancero.transform.position.x;
@@ -176,7 +170,7 @@ public class UnidadesTests {
 
 	[Fact]
 	public void AnEnemyLancerThatMayStopStopsNowAndThenAndWalksOn() {
-		Fase("Fase_1_4");
+		Juego.Fase("Fase_1_4", "3.3");
 		Hasta(() => Una("Enemigo Lancero") != null && Una("Enemigo Lancero").estado == Estados.ATACANDO, 40);
 		Base_Criaturas lancero = Una("Enemigo Lancero");
 		float x = lancero.transform.position.x;
@@ -189,7 +183,7 @@ public class UnidadesTests {
 
 	[Fact]
 	public void ABrakingUnitSlowsToAStopAndDeploys() {
-		Fase("Fase_1_6");
+		Juego.Fase("Fase_1_6", "3.3");
 		Hasta(() => Una("Enemigo Catapulta") != null, 10);
 		Base_Criaturas catapulta = Una("Enemigo Catapulta");
 		float velocidad = catapulta.info.velocidad;
@@ -207,7 +201,7 @@ public class UnidadesTests {
 
 	[Fact]
 	public void AZigzaggingUnitChangesLaneNowAndThenKeepingTheLaneCounts() {
-		Fase("Fase_1_5");
+		Juego.Fase("Fase_1_5", "3.3");
 		Hasta(() => Una("Enemigo Explorador") != null, 10);
 		Base_Criaturas explorador = Una("Enemigo Explorador");
 		int fila = explorador.Fila;
@@ -224,7 +218,7 @@ public class UnidadesTests {
 
 	[Fact]
 	public void AWallUnitTouchingAnOrcBacksOffAndStops() {
-		Fase("Fase_1_7");
+		Juego.Fase("Fase_1_7", "3.3");
 		Poner("Guerrero", "Baldosa7,0");
 		Base_Criaturas orco = Una("Guerrero");
 		Hasta(() => orco.estado == Estados.ATACANDO, 20);
@@ -241,7 +235,7 @@ public class UnidadesTests {
 
 	[Fact]
 	public void AMagesChangeLastsWhileAUnitOfItsKindTouchesIt() {
-		Fase("Fase_1_8");
+		Juego.Fase("Fase_1_8", "3.3");
 		Hasta(() => Todas("Enemigo Soldado").Exists(s => s.Fila == 0), 20);
 		Base_Criaturas soldado = Todas("Enemigo Soldado").Find(s => s.Fila == 0);
 		Base_Criaturas mago = Todas("Enemigo Mago").Find(m => m.Fila == 0);
@@ -257,7 +251,7 @@ public class UnidadesTests {
 
 	[Fact]
 	public void AThirdMageOnTheFieldDiesAtOnce() {
-		Fase("Fase_1_8");
+		Juego.Fase("Fase_1_8", "3.3");
 		Hasta(() => Todas("Enemigo Mago").Count == 3, 40);
 		string impreso = Hasta(() => Todas("Enemigo Mago").Exists(m => m.estado == Estados.MUERTO), 0.1f);
 		Assert.Contains("Creando el mago numero 3", impreso);
@@ -267,7 +261,7 @@ public class UnidadesTests {
 
 	[Fact]
 	public void APostPushesAnEnemyALaneTowardsTheMiddleAndWearsOutAfterThreeTouches() {
-		Fase("Fase_1_2");
+		Juego.Fase("Fase_1_2", "3.3");
 		Poner("Poste", "Baldosa6,2");
 		Poner("Poste", "Baldosa3,3");
 		Base_Criaturas arriba = Todas("Poste").Find(p => p.Fila == 2), abajo = Todas("Poste").Find(p => p.Fila == 3);
@@ -287,7 +281,7 @@ public class UnidadesTests {
 
 	[Fact]
 	public void MudSlowsAnEnemyToAThirdUntilItLeaves() {
-		Fase("Fase_1_2");
+		Juego.Fase("Fase_1_2", "3.3");
 		Poner("Barro", "Baldosa6,2");
 		Hasta(() => Una("Enemigo Soldado") != null, 10);
 		Base_Criaturas soldado = Una("Enemigo Soldado");
@@ -300,7 +294,7 @@ public class UnidadesTests {
 
 	[Fact]
 	public void AMeatTrapAddsATenthToEachKillsMeatWhileItStands() {
-		Fase("Fase_1_2");
+		Juego.Fase("Fase_1_2", "3.3");
 		Poner("Guerrero", "Baldosa4,2");
 		Poner("Carne", "Baldosa6,2");
 		List<int> premios = new List<int>();
@@ -316,7 +310,7 @@ public class UnidadesTests {
 
 	[Fact]
 	public void AnArrowTrapGivesTheArchersInItsColumnItsPiercingArrows() {
-		Fase("Fase_1_2");
+		Juego.Fase("Fase_1_2", "3.3");
 		Poner("ArqueroOrco", "Baldosa5,2");
 		Poner("Flechas", "Baldosa5,0");
 		Juego.Comando("wait 0.3");
@@ -354,7 +348,7 @@ public class UnidadesTests {
 
 	[Fact]
 	public void TheKingCalledAgainRunsBackGivesTheOrderAtHisRearAndCharges() {
-		Fase("Fase_2_4");	// the king on lane 3, called again on lane 1 five columns later
+		Juego.Fase("Fase_2_4", "3.3");	// the king on lane 3, called again on lane 1 five columns later
 		Hasta(() => Una("Enemigo Rey") != null && Una("Enemigo Rey").GetComponent<Rey_IA>().estado == EstadosRey.HACIA_RETAGUARDIA, 40);
 		Base_Criaturas rey = Una("Enemigo Rey");
 		Assert.Equal("Rey corriendo", Dibujo(rey));
@@ -371,7 +365,7 @@ public class UnidadesTests {
 
 	[Fact]
 	public void TheChargingKingShieldsHimselfFromTheOrcsArrows() {
-		Fase("Fase_2_4");
+		Juego.Fase("Fase_2_4", "3.3");
 		Poner("ArqueroOrco", "Baldosa7,3");
 		Poner("ArqueroOrco", "Baldosa7,4");
 		Hasta(() => Una("Enemigo Rey") != null && Dibujo(Una("Enemigo Rey")) == "Rey con el escudo", 30);
@@ -385,7 +379,7 @@ public class UnidadesTests {
 
 	[Fact]
 	public void TheKingChargesTheOrcsAheadAndLaughsAtHisThirdKill() {
-		Fase("Fase_2_4");
+		Juego.Fase("Fase_2_4", "3.3");
 		// once the layout has called him back and he charges again, an orc ahead of him whenever he has none
 		Hasta(() => Una("Enemigo Rey") != null && Una("Enemigo Rey").GetComponent<Rey_IA>().estado == EstadosRey.HACIA_RETAGUARDIA, 40);
 		Base_Criaturas rey = Una("Enemigo Rey");
@@ -412,7 +406,7 @@ public class UnidadesTests {
 
 	[Fact]
 	public void ABeatenKingFleesAndABraveOneStays() {
-		Fase("Fase_2_4");
+		Juego.Fase("Fase_2_4", "3.3");
 		Hasta(() => Rey("Rey") != null, 20);
 		Base_Criaturas rey = Rey("Rey");
 		Poner("Lancero", BaldosaDelante(rey));
@@ -426,7 +420,7 @@ public class UnidadesTests {
 		Assert.True(rey.info.velocidad < 0);
 		Hasta(() => rey == null, 20);
 
-		Fase("Fase_1_10");
+		Juego.Fase("Fase_1_10", "3.3");
 		Hasta(() => Rey("Rey Valiente") != null, 100);
 		rey = Rey("Rey Valiente");
 		Poner("Lancero", BaldosaDelante(rey));
@@ -439,7 +433,7 @@ public class UnidadesTests {
 
 	[Fact]
 	public void ATrumpeterSoundsOnceOnItsWay() {
-		Fase("Fase_1_9");
+		Juego.Fase("Fase_1_9", "3.3");
 		Poner("Guerrero", "Baldosa5,0");
 		List<Muerte> sonados = new List<Muerte>();
 		for(int i = 0; i < 30 * 30; i++) {
