@@ -109,17 +109,8 @@ namespace UnityEngine
 
 		static Object Clone(Object original, bool placed, Vector3 position, Quaternion rotation)
 		{
-			GameObject source = original as GameObject;
-			if (original is Component)
-				source = ((Component)original).gameObject;
-			if (source == null)
-			{
-				if (original is Material)
-					return new Material((Material)original);
-				Object copy = (Object)original.MemberwiseClone();
-				copy.id = ++lastId;
-				return copy;
-			}
+			// the game instantiates only GameObjects
+			GameObject source = (GameObject)original;
 			Dictionary<Object, Object> map = new Dictionary<Object, Object>();
 			GameObject root = CopyTree(source, null, map);
 			foreach (KeyValuePair<Object, Object> pair in map)
@@ -147,8 +138,6 @@ namespace UnityEngine
 				root.transform.localRotation = source.transform.rotation;
 			}
 			EngineHost.Refresh(root);
-			if (original is Component)
-				return map[original];
 			return root;
 		}
 
