@@ -8,7 +8,7 @@ using System.Collections.Generic;
 public static class EscenaFase {
 	public const int COLUMNAS = 8;
 	const string ORQUITO_LANZA = "Unidades/Texturas/Jugador/OrquitoLanza/";
-	public const float BALDOSA_X0 = -4000, BALDOSA_ANCHO = 870, BALDOSA_ALTO = 780;
+	public const float BALDOSA_X0 = -3800, BALDOSA_ANCHO = 870, BALDOSA_ALTO = 780;
 
 	public static void Registrar() {
 		Control_Fases datos = ((GameObject)Resources.Load("Datos/Valores_Iniciales")).GetComponent<Control_Fases>();

@@ -72,7 +72,7 @@ public static class EscenaMenu {
 		AssetControl assetControl = objeto.AddComponent<AssetControl>();
 		objeto.AddComponent<NoDestruir>();
 		objeto.AddComponent<BackButton>();
-		GameObject compra = Crear.Sprite("Comprar juego", objeto, 0, 0, -990, 20000, 20000);
+		GameObject compra = Crear.Sprite("Comprar juego", objeto, 0, 0, -910, 20000, 20000);
 		assetControl.purchaseGame = compra.AddComponent<PurchaseGameScript>();
 		compra.SetActive(false);
 	}

@@ -72,6 +72,15 @@ public class BannerCargando : MonoBehaviour {
 		settings();
 	}
 	
+	// Leaving the phase unpaid takes the purchase screen away with the banner.
+	void OnDestroy() {
+		if(purchaseGame != null && !purchaseGame.ignoreClicks) {
+			AssetControl.purchasedDone -= purchasedDone;
+			purchaseGame.ignoreClicks = true;
+			purchaseGame.gameObject.SetActiveRecursively(false);
+		}
+	}
+	
 	void setAlpha(string nombre, float alpha) {
 		transform.FindChild(nombre).GetComponent<Renderer>().material.color = new Color(1,1,1,alpha);
 	}

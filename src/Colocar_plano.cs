@@ -26,6 +26,8 @@ public class Colocar_plano : MonoBehaviour
 	void Start ()
 	{
 		posLejos = new Vector3(0.01830082f, 0.0046543f, 12.73204f);
+		// The scene starts with the map near, whatever a former visit left in the shared flag.
+		Opciones_Menu.continuarPartidaPressed = false;
 	}
 	
 	void Update ()

@@ -340,14 +340,7 @@ namespace UnityEngine
 
 			MouseMessages();
 
-			foreach (MonoBehaviour mb in Live<MonoBehaviour>())
-			{
-				if (mb.isEnabled && !mb.started && !mb.destroyed)
-				{
-					mb.started = true;
-					Messages.Call(mb, "Start", null, false);
-				}
-			}
+			Starts();
 
 			foreach (MonoBehaviour mb in Live<MonoBehaviour>())
 			{
@@ -363,6 +356,8 @@ namespace UnityEngine
 					a.Step(Time.deltaTime);
 			}
 
+			// what this frame created starts before the physics step that includes it
+			Starts();
 			Physics.StepCollisions();
 
 			DestroyPending();
@@ -372,6 +367,18 @@ namespace UnityEngine
 				string level = pendingLevel;
 				pendingLevel = null;
 				LoadLevel(level);
+			}
+		}
+
+		static void Starts()
+		{
+			foreach (MonoBehaviour mb in Live<MonoBehaviour>())
+			{
+				if (mb.isEnabled && !mb.started && !mb.destroyed)
+				{
+					mb.started = true;
+					Messages.Call(mb, "Start", null, false);
+				}
 			}
 		}
 

@@ -47,6 +47,22 @@ public class FaseTests {
 	}
 
 	[Fact]
+	public void AnUnpaidPlayerLeavesACampaign3PhaseThroughThePauseMenu() {
+		Juego.Nuevo();
+		Juego.Comando("wait 0.1");
+		Eventos_Fundido.abrirEscena("Fase_3_1");	// its scroll on the map
+		Juego.Comando("wait 3");
+		Juego.Comando("key Escape");
+		Juego.Comando("wait 1");
+		string salida = Juego.Comando("click 2-Salir") + Juego.Comando("wait 2");
+		Assert.EndsWith("scene 0_Menu Principal", salida);
+		salida += Juego.Comando("click Opciones") + Juego.Comando("look");
+		Assert.Contains("  Musica at", salida);
+		Assert.DoesNotContain("Comprar juego at", salida);
+		Assert.DoesNotContain("store:", salida);
+	}
+
+	[Fact]
 	public void SetUpBringsWeatherLightSceneryCameraLabelAndFrameRate() {
 		Juego.Fase("Fase_1_6", "4");	// sixth of the list: light rain, props on lanes 1 and 6
 		string mirada = Juego.Comando("look");

@@ -231,6 +231,20 @@ public class MenuTests {
 	}
 
 	[Fact]
+	public void LaTeclaAtrasSigueTrasVolverDeUnaFase() {
+		Campaign1();
+		Juego.Comando("click 2");
+		Juego.Comando("wait 5");
+		Juego.Comando("key Escape");
+		Juego.Comando("wait 1");
+		Juego.Comando("click 2-Salir");
+		Assert.EndsWith("scene 0_Menu Principal", Juego.Comando("wait 2"));
+		Juego.Comando("click Opciones");
+		Assert.Contains("  Nueva partida at", Juego.Comando("key Escape") + Juego.Comando("look"));
+		Assert.Contains("Application.Quit", Juego.Comando("key Escape"));
+	}
+
+	[Fact]
 	public void SalirYTeclaAtrasTerminan() {
 		Empezar();
 		Assert.Contains("Application.Quit", Juego.Comando("click Salir"));

@@ -169,6 +169,29 @@ public class UnidadesTests {
 	}
 
 	[Fact]
+	public void ALancerPlacedOnTheTileOfAnEnemyDiesWithItThere() {
+		Juego.Fase("Fase_1_2", "3.3");
+		System.IO.StringWriter errores = new System.IO.StringWriter();
+		System.Console.SetError(errores);
+		Hasta(() => Una("Enemigo Soldado") != null, 10);
+		Base_Criaturas soldado = Una("Enemigo Soldado");
+		Hasta(() => soldado.transform.position.x < EscenaFase.BALDOSA_X0 + 5 * EscenaFase.BALDOSA_ANCHO + 50, 30);
+		Poner("Lancero", "Baldosa5," + soldado.Fila);
+		Assert.Equal(0, Una("Lancero").info.Vida);
+		Assert.Equal(0, soldado.info.Vida);
+		Assert.Equal("", errores.ToString());
+	}
+
+	[Fact]
+	public void AnArcherOnTheFirstColumnShootsTheSoldierComingDownItsLane() {
+		Juego.Fase("Fase_1_2", "3.3");
+		Poner("ArqueroOrco", "Baldosa0,2");
+		Hasta(() => Una("Enemigo Soldado") != null, 10);
+		Base_Criaturas soldado = Una("Enemigo Soldado");
+		Hasta(() => soldado.info.Vida < 10, 40);
+	}
+
+	[Fact]
 	public void AnEnemyLancerThatMayStopStopsNowAndThenAndWalksOn() {
 		Juego.Fase("Fase_1_4", "3.3");
 		Hasta(() => Una("Enemigo Lancero") != null && Una("Enemigo Lancero").estado == Estados.ATACANDO, 40);
@@ -252,8 +275,8 @@ public class UnidadesTests {
 	[Fact]
 	public void AThirdMageOnTheFieldDiesAtOnce() {
 		Juego.Fase("Fase_1_8", "3.3");
-		Hasta(() => Todas("Enemigo Mago").Count == 3, 40);
-		string impreso = Hasta(() => Todas("Enemigo Mago").Exists(m => m.estado == Estados.MUERTO), 0.1f);
+		string impreso = Hasta(() => Todas("Enemigo Mago").Count == 3, 40);
+		impreso += Hasta(() => Todas("Enemigo Mago").Exists(m => m.estado == Estados.MUERTO), 0.1f);
 		Assert.Contains("Creando el mago numero 3", impreso);
 		Assert.Equal(2, Todas("Enemigo Mago").FindAll(m => m.estado == Estados.NORMAL).Count);
 		Hasta(() => Todas("Enemigo Mago").Count == 2, 1);
@@ -270,10 +293,10 @@ public class UnidadesTests {
 		Hasta(() => Una("Enemigo Soldado") != null, 10);
 		Base_Criaturas soldado = Una("Enemigo Soldado");
 		Hasta(() => soldado.Fila == 3, 30);
-		Assert.InRange(soldado.transform.position.x, 1220, 1220 + 600);
+		Assert.InRange(soldado.transform.position.x, 1420, 1420 + 600);
 		Assert.Equal(2, arriba.info.Vida);
 		Hasta(() => soldado.Fila == 2, 30);
-		Assert.InRange(soldado.transform.position.x, -1390, -1390 + 600);
+		Assert.InRange(soldado.transform.position.x, -1190, -1190 + 600);
 		Hasta(() => arriba == null, 40);
 		Assert.Equal(0, Creacion_Mundo.numOrcosPorFila[2]);
 		Assert.NotNull(abajo);
@@ -287,9 +310,9 @@ public class UnidadesTests {
 		Base_Criaturas soldado = Una("Enemigo Soldado");
 		Hasta(() => soldado.info.velocidad != 200, 30);
 		Assert.Equal(66, soldado.info.velocidad);
-		Assert.InRange(soldado.transform.position.x, 1220, 1220 + 500);
+		Assert.InRange(soldado.transform.position.x, 1420, 1420 + 500);
 		Hasta(() => soldado.info.velocidad == 200, 30);
-		Assert.InRange(soldado.transform.position.x, 1220 - 500, 1220);
+		Assert.InRange(soldado.transform.position.x, 1420 - 500, 1420);
 	}
 
 	[Fact]
