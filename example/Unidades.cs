@@ -22,8 +22,8 @@ public static class Unidades {
 
 	/// <summary>
 	/// Enemy kinds in the BBDD's order and their colours in the layout PNGs (bytes / 255).
-	/// A published colour never changes; new kinds are added before the kings, which stay last
-	/// (a grey pixel with no kind in row 0 picks any entry but the last). A king pixel while the
+	/// A published colour never changes; a grey pixel with no kind in row 0 picks any entry whose
+	/// kind the layout also shows in colour (the others are not loaded). A king pixel while the
 	/// king lives calls him back to its lane: he runs back towards it and gives the attack order
 	/// when he reaches his rear, x 3900.
 	/// </summary>

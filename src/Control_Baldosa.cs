@@ -100,7 +100,7 @@ public class Control_Baldosa : MonoBehaviour {
 			
             Destroy (unidadJugador);
 
-			// Lowers the total count only; numOrcosPorFila is left as it was.
+			Creacion_Mundo.numOrcosPorFila[info.Fila]--;
 			Creacion_Mundo.numTotalOrcos--;
 			
 			Sonidos.ReproducirSonido(sonido);							

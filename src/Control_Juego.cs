@@ -74,7 +74,8 @@ public class Control_Juego : MonoBehaviour {
 
     void Update () {
 
-        if (Input.GetKeyDown(KeyCode.Escape))//Control de Pausas con ESC
+        // Only pauses: while paused, Escape reaches the pause menu, which resumes when it leaves.
+        if (Input.GetKeyDown(KeyCode.Escape) && estadoJuego != EstadoJuego.PAUSADO)//Control de Pausas con ESC
         {
             pausarReanudarJuego();
         }
@@ -122,6 +123,7 @@ public class Control_Juego : MonoBehaviour {
         else
         {
             estadoJuego = estadoAnterior;
+            estadoJuegoST = estadoJuego;
         }
     }
 	

@@ -26,8 +26,7 @@ public class Creacion_Mundo : MonoBehaviour {
         DesplazamientoY = 780*GameObject.Find("ConjuntoBaldosas").transform.localScale.y;
         PosIniX = -1650;
         PosIniY = 1680;
-        // Starts from PosIniX, not PosIniY.
-        PosFinY = PosIniX - DesplazamientoY * (NUM_FILAS_BALDOSAS - 1);
+        PosFinY = PosIniY - DesplazamientoY * (NUM_FILAS_BALDOSAS - 1);
 
 		// Per-level counters, reset here because they are static.
 		numOrcosPorFila = new int[NUM_FILAS_BALDOSAS] ;

@@ -68,6 +68,7 @@ public class Creditos : MonoBehaviour {
 		// 0 means Start never saved a value.
 		if(timeScale != 0) {
 			Time.timeScale = timeScale;
+			timeScale = 0;
 		}
 		Application.LoadLevel("0_Menu Principal");
 	}

@@ -97,7 +97,7 @@ public class Generacion_Soldados : MonoBehaviour {
                         {
 
                             //si la columna 0 es vacia creamos un random.
-                            TipoEnemigo = bbdd.UnidadesEnemigas[Random.Range(0, bbdd.UnidadesEnemigas.Length - 1)].prefrabicado;
+                            TipoEnemigo = bbdd.UnidadesEnemigas[Random.Range(0, bbdd.UnidadesEnemigas.Length)].prefrabicado;
 
                             crearEnemigo(TipoEnemigo, i);
 

@@ -30,6 +30,7 @@ public class FaseTests {
 		Assert.Contains("sound: play tambores_2 on Controlador", salida);
 		Assert.Equal(1, Time.timeScale);
 		Assert.DoesNotContain("cargando_en", Juego.Comando("look"));
+		Assert.Equal(GameObject.Find("Baldosa0,5").transform.position.y, Creacion_Mundo.PosFinY);	// the last lane's row
 
 		Eventos_Fundido.abrirEscena("Fase_3_1");
 		Assert.Contains("scene Fase_3_1", Juego.Comando("wait 2"));
@@ -146,6 +147,7 @@ public class FaseTests {
 		Assert.Contains("Normal at (2800.0, 2350.0, -800.0)", Juego.Comando("look"));
 		Juego.Comando("click Boton_Eliminar");
 		Assert.Contains("meat 54", Juego.Comando("click Baldosa7,2"));	// 40 + ceil(20 * 2/3)
+		Assert.Equal(0, Creacion_Mundo.numOrcosPorFila[2]);
 		Juego.Comando("wait 1.1");
 		string mirada = Juego.Comando("look");
 		Assert.DoesNotContain("texture Guerrero normal", mirada);
@@ -200,7 +202,7 @@ public class FaseTests {
 	}
 
 	[Fact]
-	public void PauseFreezesTimeAndShowsTheMenuContinueResumesRestartReloads() {
+	public void PauseFreezesTimeAndShowsTheMenuContinueOrEscapeResumesRestartReloads() {
 		Juego.Fase("Fase_1_2", "4");
 		Juego.Comando("click Boton Guerrero");
 		Juego.Comando("click Baldosa7,2");
@@ -211,6 +213,13 @@ public class FaseTests {
 		Assert.Contains("3-Continuar at (1500.0, -900.0", mirada);
 		Assert.DoesNotContain("3-Siguiente", mirada);
 		Juego.Comando("click 3-Continuar");
+		Assert.Contains("state JUGANDO", Juego.Comando("wait 1"));
+		Assert.Equal(1, Time.timeScale);
+		Assert.Equal(EstadoJuego.JUGANDO, Control_Juego.estadoJuegoST);
+		Assert.DoesNotContain("3-Continuar", Juego.Comando("look"));
+		Juego.Comando("key Escape");
+		Juego.Comando("wait 1");
+		Juego.Comando("key Escape");	// Escape again resumes as Continue does
 		Assert.Contains("state JUGANDO", Juego.Comando("wait 1"));
 		Assert.Equal(1, Time.timeScale);
 		Assert.DoesNotContain("3-Continuar", Juego.Comando("look"));
