@@ -48,7 +48,7 @@ public class Control_Juego : MonoBehaviour {
         Control_Fases.campaign = int.Parse(Application.loadedLevelName.Split('_')[1]);
         Control_Fases.fase = int.Parse(Application.loadedLevelName.Split('_')[2]);
 		
-        GameObject loader = (GameObject)Instantiate(AssetControl.LoadFromCache("Datos/Valores_Iniciales"));
+        Instantiate(AssetControl.LoadFromCache("Datos/Valores_Iniciales"));
 
     }
 

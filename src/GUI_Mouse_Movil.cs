@@ -79,8 +79,7 @@ public class GUI_Mouse_Movil : MonoBehaviour {
 	    RaycastHit hit;
 	    Ray ray = camera.ScreenPointToRay( point );
 	    if( Physics.Raycast( ray, out hit ) ){
-	        GameObject hitObject = hit.collider.gameObject;
-	        return hitObject;
+	        return hit.collider.gameObject;
 	    }
 	    return null;
 	}

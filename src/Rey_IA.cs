@@ -313,8 +313,8 @@ public class Rey_IA : SpriteAnimationListener {
 			if(b.estado==Estados.MUERTO || b.Fila!=numFila) continue; /* En cualquier caso, si está muerto o no está en la misma fila no es de ayuda */
 			else{ /* Si está en la misma fila, siempre que no esté muerto podría estar delante en la misma fila para cargar */
 				// Smaller x counts as in front of the king.
-				if(((Vector3)b.transform.position).x<baseCriatura.transform.position.x) /* Está en frente */
-					if(Mathf.Abs(((Vector3)b.transform.position).x-baseCriatura.transform.position.x)<alcanzeCargaDeAtaque) /* Si está demasiado lejos, no se lanzará */
+				if(b.transform.position.x<baseCriatura.transform.position.x) /* Está en frente */
+					if(Mathf.Abs(b.transform.position.x-baseCriatura.transform.position.x)<alcanzeCargaDeAtaque) /* Si está demasiado lejos, no se lanzará */
 						return true; /* Si está delante, en la misma fila y no está muerto, el rey saldrá corriendo */
 			}
 		}
