@@ -39,7 +39,6 @@ public class BannerCargando : MonoBehaviour {
 				tutorial.active = true;
 			}
 			controlador.GetComponent<Sonidos>().enabled = true;
-			controlador.GetComponent<Sonidos>().enabled = true;
 			// Restores the time scale saved in settings() before it was set to 0.
 			Time.timeScale = timeScale;
 			Destroy(this.gameObject);
