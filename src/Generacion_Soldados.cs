@@ -26,7 +26,7 @@ public class Generacion_Soldados : MonoBehaviour {
     void Start () {
 
         numTotalEnemigos = 0;
-        numEnemigosPorFila = new int[6];
+        numEnemigosPorFila = new int[Creacion_Mundo.NUM_FILAS_BALDOSAS];
         siFaseFinalizada = false;
  
         string origenNuevo = "Escenarios/Campaign_" + Control_Fases.campaign + "/fase_" + Control_Fases.fase; 
@@ -79,7 +79,7 @@ public class Generacion_Soldados : MonoBehaviour {
         GameObject TipoEnemigo = bbdd.enemigoConColor(tex2DimagenEscenario.GetPixel(columna, 0));
 
         // creamos enemigos carril a carril
-        for (int i = 0; i < 6; i++)
+        for (int i = 0; i < Creacion_Mundo.NUM_FILAS_BALDOSAS; i++)
         {
             int invertir = 6 - i;
             Color pixelActual = tex2DimagenEscenario.GetPixel(columna, invertir);
@@ -163,7 +163,7 @@ public class Generacion_Soldados : MonoBehaviour {
         float posEnemigoY = Creacion_Mundo.PosIniY - Creacion_Mundo.DesplazamientoY * fila;
         // Spawns near the right edge of the world, within 200 units of random offset, with lower
         // lanes drawn in front.
-        Vector3 posEnemigo = new Vector3(4500 - Random.value*200-fila*5, posEnemigoY, -100-fila*20 - 3 * Random.value);
+        Vector3 posEnemigo = new Vector3(Creacion_Mundo.Limite_Mundo_X - Random.value*200-fila*5, posEnemigoY, -100-fila*20 - 3 * Random.value);
 
         GameObject enemigoClonado = (GameObject)Instantiate(TipoEnemigo, posEnemigo, new Quaternion(0, 0, 0, 0));
 
