@@ -53,11 +53,11 @@ public class GUI_Boton_Unidad : GUI_Boton {
 		if (carneNecesariaU != null && carneNecesariaD != null) {
 			// Integer division already floors, so for a cost of 35: 35/10 = 3, units = 35 - 30 =
 			// 5, tens = ceil(30/10) = 3.
-			int temp = carneNecesaria - (Mathf.CeilToInt(carneNecesaria/10))
+			int unidades = carneNecesaria - (Mathf.CeilToInt(carneNecesaria/10))
 							*10;
-			int decenas = Mathf.CeilToInt((carneNecesaria - temp) / 10f);
+			int decenas = Mathf.CeilToInt((carneNecesaria - unidades) / 10f);
 			
-			GUI_Numero.ponerNumero(carneNecesariaU.GetComponent<Renderer>().material, temp);
+			GUI_Numero.ponerNumero(carneNecesariaU.GetComponent<Renderer>().material, unidades);
 			GUI_Numero.ponerNumero(carneNecesariaD.GetComponent<Renderer>().material, 
 							decenas);
 			// Hides the tens digit for costs below 10.
