@@ -152,7 +152,7 @@ public class Generacion_Soldados : MonoBehaviour {
         else
         {
             // Below 11 fps, normal spawns are skipped while any enemy is alive.
-            if ((numTotalEnemigos > 0) && (HUDFPS.fpsIn5Secs < 11))
+            if ((numTotalEnemigos > 0) && (HUDFPS.fpsInInterval < 11))
                 return;
         }
 

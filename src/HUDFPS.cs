@@ -2,13 +2,13 @@ using UnityEngine;
 
 public class HUDFPS : MonoBehaviour {
 	
-	public static float fpsIn5Secs = 50f;
+	public static float fpsInInterval = 50f;
 	
-	private int framesIn5Secs = 0;
+	private int framesInInterval = 0;
 	private float timeIntervalLeft;
 	/// <summary>
-	/// Frame count is divided by this interval, so fpsIn5Secs holds the rate over the last interval
-	/// of timeInterval seconds, not five.
+	/// Frame count is divided by this interval, so fpsInInterval holds the rate over the last
+	/// timeInterval seconds.
 	/// </summary>
 	public float timeInterval = 2f;
 	public float updateInterval = 0.5f;
@@ -25,12 +25,12 @@ public class HUDFPS : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		timeIntervalLeft -= Time.deltaTime;
-        framesIn5Secs++;
+        framesInInterval++;
         if (timeIntervalLeft <= 0.0)
         {
 			// Example: 100 frames in 2 s gives 50.
-			fpsIn5Secs = framesIn5Secs / this.timeInterval;
-			framesIn5Secs = 0;
+			fpsInInterval = framesInInterval / this.timeInterval;
+			framesInInterval = 0;
 			timeIntervalLeft = this.timeInterval;
         }
 	}

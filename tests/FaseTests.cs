@@ -75,7 +75,7 @@ public class FaseTests {
 		Assert.Equal(3011.5f, Camera.main.orthographicSize, 0);
 		Assert.Contains("text \"1-6\"", mirada);
 		Juego.Comando("wait 4");	// the first count also holds the frames of the frozen loading
-		Assert.InRange(HUDFPS.fpsIn5Secs, 29.5f, 30.5f);
+		Assert.InRange(HUDFPS.fpsInInterval, 29.5f, 30.5f);
 		Juego.Comando("click Boton Lancero");
 		Juego.Comando("click Baldosa7,1");
 		Assert.Contains("texture Lancero normal", Juego.Comando("look"));
